@@ -1,0 +1,632 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Prime31;
+using AudienceNetwork;
+
+public partial class GameManager : MonoBehaviour {
+
+	public void MusicOn()
+	{
+		// A stored "music" value of 0 means music is playing, so turning it on shows the "music
+		// off" button and activates the audio object.
+		PlayerPrefs.SetInt ("music", 0);
+		musicon.SetActive (false);
+		musicoff.SetActive (true);
+		mainaud.SetActive (true);
+	}
+	public void MusicOff()
+	{
+		// A value of 1 means muted. This is the reverse of how MusicOn sets the buttons and the
+		// audio object.
+		PlayerPrefs.SetInt ("music", 1);
+		musicon.SetActive (true);
+		musicoff.SetActive (false);
+		mainaud.SetActive (false);
+	}
+
+	public void settingsClose()
+	{
+		settings.SetActive (false);
+	}
+
+	public void statsClick()
+	{
+		stats.SetActive (true);
+		menu.SetActive (false);
+		// Only the rows set here get text, so indices 0, 3 and 24 keep whatever the scene gives
+		// them.
+		statNames [1].text = "Total Recreation";
+		statValues [1].text = PlayerPrefs.GetInt ("totalrecreation").ToString ();
+		statNames [2].text = "Total Merges Done";
+		statValues [2].text = PlayerPrefs.GetInt ("totalmerge").ToString ();
+
+		statNames [4].text = "Merges Done";
+		statValues [4].text = PlayerPrefs.GetInt ("sharkmerge").ToString ();
+		statNames [5].text = "Tigers Purchased";
+		statValues [5].text = PlayerPrefs.GetInt ("totalpurchased").ToString ();
+
+		//Species stats
+		//1
+		if (PlayerPrefs.GetInt ("shark1Popup") == 1)
+			statNames [6].text = "Baby Tiger";
+		else
+			statNames [6].text = "?????";
+		// From here on, each species row hides its name as "?????" until its shark<N>Popup flag is
+		// 1. The counter key is zero-based, so shark1Popup pairs with sharkstats0, and statNames[6
+		// + k] shows sharkstats<k>.
+		statValues [6].text = PlayerPrefs.GetInt ("sharkstats0").ToString ();
+		//2
+		if (PlayerPrefs.GetInt ("shark2Popup") == 1)
+			statNames [7].text = "Tiger";
+		else
+			statNames [7].text = "?????";
+		statValues [7].text = PlayerPrefs.GetInt ("sharkstats1").ToString ();
+		//3
+		if (PlayerPrefs.GetInt ("shark3Popup") == 1)
+			statNames [8].text = "Sharekhaan";
+		else
+			statNames [8].text = "?????";
+		statValues [8].text = PlayerPrefs.GetInt ("sharkstats2").ToString ();
+		//4
+		if (PlayerPrefs.GetInt ("shark4Popup") == 1)
+			statNames [9].text = "Squriger";
+		else
+			statNames [9].text = "?????";
+		statValues [9].text = PlayerPrefs.GetInt ("sharkstats3").ToString ();
+		//5
+		if (PlayerPrefs.GetInt ("shark5Popup") == 1)
+			statNames [10].text = "Cat Hog";
+		else
+			statNames [10].text = "?????";
+		statValues [10].text = PlayerPrefs.GetInt ("sharkstats4").ToString ();
+		//6
+		if (PlayerPrefs.GetInt ("shark6Popup") == 1)
+			statNames [11].text = "Tiger Fly";
+		else
+			statNames [11].text = "?????";
+		statValues [11].text = PlayerPrefs.GetInt ("sharkstats5").ToString ();
+		//7
+		if (PlayerPrefs.GetInt ("shark7Popup") == 1)
+			statNames [12].text = "Triger";
+		else
+			statNames [12].text = "?????";
+		statValues [12].text = PlayerPrefs.GetInt ("sharkstats6").ToString ();
+		//8
+		if (PlayerPrefs.GetInt ("shark8Popup") == 1)
+			statNames [13].text = "Tino";
+		else
+			statNames [13].text = "?????";
+		statValues [13].text = PlayerPrefs.GetInt ("sharkstats7").ToString ();
+		//9
+		if (PlayerPrefs.GetInt ("shark9Popup") == 1)
+			statNames [14].text = "Buliger";
+		else
+			statNames [14].text = "?????";
+		statValues [14].text = PlayerPrefs.GetInt ("sharkstats8").ToString ();
+		//10
+		if (PlayerPrefs.GetInt ("shark10Popup") == 1)
+			statNames [15].text = "Tigermon";
+		else
+			statNames [15].text = "?????";
+		statValues [15].text = PlayerPrefs.GetInt ("sharkstats9").ToString ();
+		//11
+		if (PlayerPrefs.GetInt ("shark11Popup") == 1)
+			statNames [16].text = "Biger";
+		else
+			statNames [16].text = "?????";
+		statValues [16].text = PlayerPrefs.GetInt ("sharkstats10").ToString ();
+		//12
+		if (PlayerPrefs.GetInt ("shark12Popup") == 1)
+			statNames [17].text = "Liger";
+		else
+			statNames [17].text = "?????";
+		statValues [17].text = PlayerPrefs.GetInt ("sharkstats11").ToString ();
+		//13
+		if (PlayerPrefs.GetInt ("shark13Popup") == 1)
+			statNames [18].text = "Uniger";
+		else
+			statNames [18].text = "?????";
+		statValues [18].text = PlayerPrefs.GetInt ("sharkstats12").ToString ();
+		//14
+		if (PlayerPrefs.GetInt ("shark14Popup") == 1)
+			statNames [19].text = "Teal";
+		else
+			statNames [19].text = "?????";
+		statValues [19].text = PlayerPrefs.GetInt ("sharkstats13").ToString ();
+		//15
+		if (PlayerPrefs.GetInt ("shark15Popup") == 1)
+			statNames [20].text = "Slither";
+		else
+			statNames [20].text = "?????";
+		statValues [20].text = PlayerPrefs.GetInt ("sharkstats14").ToString ();
+		//16
+		if (PlayerPrefs.GetInt ("shark16Popup") == 1)
+			statNames [21].text = "Tigerion";
+		else
+			statNames [21].text = "?????";
+		statValues [21].text = PlayerPrefs.GetInt ("sharkstats15").ToString ();
+		//17
+		if (PlayerPrefs.GetInt ("shark17Popup") == 1)
+			statNames [22].text = "Stinger";
+		else
+			statNames [22].text = "?????";
+		statValues [22].text = PlayerPrefs.GetInt ("sharkstats16").ToString ();
+		//18
+		if (PlayerPrefs.GetInt ("shark18Popup") == 1)
+			statNames [23].text = "Tragon";
+		else
+			statNames [23].text = "?????";
+		statValues [23].text = PlayerPrefs.GetInt ("sharkstats17").ToString ();
+
+		statNames [25].text = "Abducted Tigers";
+		statValues [25].text = PlayerPrefs.GetInt ("totalAbducted").ToString ();
+		statNames [26].text = "Alien Egg Purchased";
+		statValues [26].text = PlayerPrefs.GetInt ("totalEggs").ToString ();
+
+		// Alien rows follow the same rule: alien<N>Popup reveals the name and alienstats<N-1>
+		// gives the count, shown in statNames[27 + k].
+		if (PlayerPrefs.GetInt ("alien1Popup") == 1)
+			statNames [27].text = "Alien Baby Tiger";
+		else
+			statNames [27].text = "?????";
+		statValues [27].text = PlayerPrefs.GetInt ("alienstats0").ToString ();
+
+		if (PlayerPrefs.GetInt ("alien2Popup") == 1)
+			statNames [28].text = "Alien Tiger";
+		else
+			statNames [28].text = "?????";
+		statValues [28].text = PlayerPrefs.GetInt ("alienstats1").ToString ();
+
+		if (PlayerPrefs.GetInt ("alien3Popup") == 1)
+			statNames [29].text = "Alien Sharekhaan";
+		else
+			statNames [29].text = "?????";
+		statValues [29].text = PlayerPrefs.GetInt ("alienstats2").ToString ();
+
+		if (PlayerPrefs.GetInt ("alien4Popup") == 1)
+			statNames [30].text = "Hacy";
+		else
+			statNames [30].text = "?????";
+		statValues [30].text = PlayerPrefs.GetInt ("alienstats3").ToString ();
+
+		if (PlayerPrefs.GetInt ("alien5Popup") == 1)
+			statNames [31].text = "Tolheh";
+		else
+			statNames [31].text = "?????";
+		statValues [31].text = PlayerPrefs.GetInt ("alienstats4").ToString ();
+		//6
+		if (PlayerPrefs.GetInt ("alien6Popup") == 1)
+			statNames [32].text = "Zrard";
+		else
+			statNames [32].text = "?????";
+		statValues [32].text = PlayerPrefs.GetInt ("alienstats5").ToString ();
+		//7
+		if (PlayerPrefs.GetInt ("alien7Popup") == 1)
+			statNames [33].text = "Ukie";
+		else
+			statNames [33].text = "?????";
+		statValues [33].text = PlayerPrefs.GetInt ("alienstats6").ToString ();
+		//8
+		if (PlayerPrefs.GetInt ("alien8Popup") == 1)
+			statNames [34].text = "Cueth";
+		else
+			statNames [34].text = "?????";
+		statValues [34].text = PlayerPrefs.GetInt ("alienstats7").ToString ();
+		//9
+		if (PlayerPrefs.GetInt ("alien9Popup") == 1)
+			statNames [35].text = "Fitsbue";
+		else
+			statNames [35].text = "?????";
+		statValues [35].text = PlayerPrefs.GetInt ("alienstats8").ToString ();
+		//10
+		if (PlayerPrefs.GetInt ("alien10Popup") == 1)
+			statNames [36].text = "Crub";
+		else
+			statNames [36].text = "?????";
+		statValues [36].text = PlayerPrefs.GetInt ("alienstats9").ToString ();
+		//11
+		if (PlayerPrefs.GetInt ("alien11Popup") == 1)
+			statNames [37].text = "Statar";
+		else
+			statNames [37].text = "?????";
+		statValues [37].text = PlayerPrefs.GetInt ("alienstats10").ToString ();
+		//12
+		if (PlayerPrefs.GetInt ("alien12Popup") == 1)
+			statNames [38].text = "Simbalien";
+		else
+			statNames [38].text = "?????";
+		statValues [38].text = PlayerPrefs.GetInt ("alienstats11").ToString ();
+
+
+	}
+
+	public void statsClose()
+	{
+		stats.SetActive (false);
+	}
+
+	public void achivementsClick()
+	{
+		achivements.SetActive (true);
+		menu.SetActive (false);
+
+		// AchivementTick and achivementLocks each need at least 26 entries. For every achievement
+		// exactly one of the two is active: the tick if its flag is 1, otherwise the lock.
+		for(int i=0; i<26; i++)
+		{
+			if (PlayerPrefs.GetInt ("achivement" + i) == 1) {
+				AchivementTick [i].SetActive (true);
+				achivementLocks [i].SetActive (false);
+			}
+			else {
+				AchivementTick [i].SetActive (false);
+				achivementLocks [i].SetActive (true);
+			}
+
+		}
+	}
+
+	public void achivementsClose()
+	{
+		achivements.SetActive (false);
+	}
+
+
+	public void SpeciesClick()
+	{
+		// This block and the tutorial7 block below are checked separately. When lockTabs is 0 and
+		// tutorial7 is 1, both run, the labels are filled twice and menuclickCount rises by 2.
+		if (PlayerPrefs.GetInt ("lockTabs") == 0) {
+			speciesNotifyIcon.SetActive (false);
+			speciesUpgradeOutfitShop.SetActive (true);
+			scrollSpecies.SetActive (true);
+			scrollUpgrade.SetActive (false);
+			scrollShop.SetActive (false);
+			scrollOutfit.SetActive (false);
+		
+			tabsActiveDeactive [0].SetActive (false);
+			tabsActiveDeactive [1].SetActive (true);
+			tabsActiveDeactive [2].SetActive (true);
+			tabsActiveDeactive [3].SetActive (true);
+
+			scrollOutfitPreview.SetActive (false);
+
+			speciesUpgradeOutfitShopTitans.SetActive (false);
+			speciesUpgradeOutfitShopAlien.SetActive (false);
+
+			gamehandspecieswaitclick.SetActive (false);
+
+			// The species arrays need 18 entries, one per species index 0–17 as used by
+			// commonSharkCoin. Coin prices are stored as strings and formatted by Calculations,
+			// while diamond prices are shown as stored.
+			for (int i = 0; i < 18; i++) {
+				speciesDiamondLabel [i].text = PlayerPrefs.GetString ("speciesDaimondPrice" + i);
+				speciesCoinLabel [i].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + i));
+				speciesPurchasedLabel [i].text = "- " + PlayerPrefs.GetInt ("speciesPurchased" + i).ToString () + " purchased";
+			}
+			// Setting tutorial2 to 1 right after starting the coroutine means the purchase hint
+			// only appears on the first opening.
+			if (PlayerPrefs.GetInt ("tutorial2") == 0) {
+				StartCoroutine (tutorialtopurchaseshark (0.2f));
+				PlayerPrefs.SetInt ("tutorial2", 1);
+			}
+			PlayerPrefs.SetInt ("menuclickCount", PlayerPrefs.GetInt ("menuclickCount") + 1);
+		}
+		if(PlayerPrefs.GetInt("tutorial7")==1)
+		{
+			speciesNotifyIcon.SetActive (false);
+			speciesUpgradeOutfitShop.SetActive (true);
+			scrollSpecies.SetActive (true);
+			scrollUpgrade.SetActive (false);
+			scrollShop.SetActive (false);
+			scrollOutfit.SetActive (false);
+			tabsActiveDeactive [0].SetActive (false);
+			tabsActiveDeactive [1].SetActive (true);
+			tabsActiveDeactive [2].SetActive (true);
+			tabsActiveDeactive [3].SetActive (true);
+
+			scrollOutfitPreview.SetActive (false);
+
+			speciesUpgradeOutfitShopTitans.SetActive (false);
+			speciesUpgradeOutfitShopAlien.SetActive (false);
+
+			gamehandspecieswaitclick.SetActive (false);
+
+			for (int i = 0; i < 18; i++) {
+				speciesDiamondLabel [i].text = PlayerPrefs.GetString ("speciesDaimondPrice" + i);
+				speciesCoinLabel [i].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + i));
+				speciesPurchasedLabel [i].text = "- " + PlayerPrefs.GetInt ("speciesPurchased" + i).ToString () + " purchased";
+			}
+
+			PlayerPrefs.SetInt ("menuclickCount", PlayerPrefs.GetInt ("menuclickCount") + 1);
+
+
+			//admob full
+			if (PlayerPrefs.GetInt ("purchasednoadsSE") == 0) {
+				// Interstitials need two things: no-ads has not been bought, and more than 60
+				// timer units have passed since the last ad. adBufferTimer is reset only when an
+				// ad is actually shown, so a failed attempt lets the next click try again.
+				if (adBufferTimer > 60) {
+
+					// This is the fallback order. AdMob is used if it already has an ad ready.
+					// Otherwise an Audience Network interstitial is loaded, and only if that load
+					// fails is the Unity Ads "dailygifts" placement shown.
+					bool temp = AdMob.isInterstitialReady ();
+					if (temp) {
+						AdMob.displayInterstitial ();
+						adBufferTimer = 0;
+					} else {
+						interstitialAd = new InterstitialAd("YOUR_PLACEMENT_ID");
+						interstitialAd.Register(this.gameObject);
+
+						// This runs later, when the load finishes rather than during this click,
+						// so the ad shows whenever it arrives and the timer resets at that moment.
+						interstitialAd.InterstitialAdDidLoad = delegate() {
+							Debug.Log("Interstitial ad loaded.");
+							interstitialAd.Show();
+							adBufferTimer = 0;
+						};
+
+						interstitialAd.InterstitialAdDidFailWithError = delegate(string error) {
+							Debug.Log("Interstitial ad failed to load with error: " + error);
+							// If Unity Ads is not ready either, nothing is shown and the timer is
+							// left as it was.
+							if (Advertisement.IsReady ("dailygifts")) {
+								ShowOptions options = new ShowOptions ();
+								Advertisement.Show ("dailygifts", options);
+								adBufferTimer = 0;
+							}
+						};
+
+						interstitialAd.InterstitialAdWillLogImpression = delegate() {
+							Debug.Log("Interstitial ad logged impression.");
+						};
+
+						interstitialAd.InterstitialAdDidClick = delegate() {
+							Debug.Log("Interstitial ad clicked.");
+						};
+
+						interstitialAd.LoadAd();
+					}
+				} 
+
+			}
+
+		}
+
+	}
+
+	/// <summary>
+	/// The short delay lets the species panel activate before the tutorial hand is turned on over
+	/// it.
+	/// </summary>
+	IEnumerator tutorialtopurchaseshark(float wait)
+	{
+		yield return new WaitForSeconds (wait);
+		gamehandtutorialtopurchaseshark.SetActive (true);
+	}
+
+	/// <summary>
+	/// The species benefit is added to the per-second income. Then the coins get one second of the
+	/// new income at once, so the full new rate is paid, not just the added amount. Example: income
+	/// 10, benefit 2 and coins 100 give income 12 and coins 112.
+	/// </summary>
+	private void commonShark(int value)
+	{
+
+		double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+		PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+
+		// While Atuna1 is 1, the income label also shows titanBonus as a percentage. Only the
+		// label changes, and the stored value does not include the bonus.
+		if (PlayerPrefs.GetInt ("Atuna1") == 1) {
+			gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
+		} else {
+			gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
+		}
+
+
+		//give benifit of individual cost
+		double gameCoinValue = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString ("gameCoins"));
+		PlayerPrefs.SetString ("gameCoins", gameCoinValue.ToString ());
+		gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
+	}
+
+	/// <summary>
+	/// A species index picks the area: 0–5 go to the first area (boxcount), 6–11 to the second
+	/// (boxcount1) and 12–17 to the third (boxcount2). Each area holds at most 16 creatures. A
+	/// purchase goes ahead only if the index's own area is below 16 and coins cover the price. Not
+	/// enough coins opens the store popup, and nothing is changed.
+	/// </summary>
+	private void commonSharkCoin(int value)
+	{
+		// The checks run in order. A full first area does not block the second-area branch for
+		// indices 6–11, because the range test fails and the next branch is tried.
+		if (PlayerPrefs.GetInt ("boxcount") <16 && (value>=0 && value<=5)) {
+			//save and do deduction from game coins
+			if (double.Parse (PlayerPrefs.GetString ("gameCoins")) >= double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value))) {
+				// Coins are deducted before anything else changes, and the comparison above allows
+				// reaching exactly zero.
+				double temp = double.Parse (PlayerPrefs.GetString ("gameCoins")) - double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value));
+				PlayerPrefs.SetString ("gameCoins", temp.ToString ());
+				//display new coins
+				gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
+
+				//give benifit 
+				double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+				PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+				if (PlayerPrefs.GetInt ("Atuna1") == 1) {
+					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
+				} else {
+					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
+				}
+
+				//raise new price of shark box
+				double riseShark = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115;
+				double riseSharkValue = riseShark / 100;
+				PlayerPrefs.SetString ("speciesCoinPrice" + value, riseSharkValue.ToString ());
+				speciesCoinLabel [value].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + value));
+				PlayerPrefs.SetInt("totalpurchased",(PlayerPrefs.GetInt("totalpurchased")+1));
+				int speciesPu = PlayerPrefs.GetInt ("speciesPurchased" + value) + 1;
+				PlayerPrefs.SetInt ("speciesPurchased" + value, speciesPu);
+				speciesPurchasedLabel [value].text = "- " + PlayerPrefs.GetInt ("speciesPurchased" + value).ToString () + " purchased";
+
+
+
+				// The instance is created at this manager's position and then parented to the
+				// area's background. Scale is reset to 1 because reparenting can keep a world
+				// scale that differs from the prefab's.
+				GameObject temp1 = Instantiate(sharks[value], transform.position, Quaternion.identity)as GameObject; 
+				temp1.transform.parent = bg1Screen.transform;
+				temp1.transform.localScale = new Vector3(1f,1f,1f);
+				//shark moving in self background
+				if (PlayerPrefs.GetInt ("tutorial4") == 1) {
+					temp1.transform.GetChild (0).localPosition = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
+				} else {
+					temp1.transform.GetChild (0).localPosition = new Vector3(0,0,0);
+				}
+				// Both the object and its first child are named with the one-based species number.
+				// The matching shark<N> counter uses the same one-based number, not the zero-based
+				// price index.
+				temp1.name = (value+1).ToString();
+				temp1.transform.GetChild (0).name = (value+1).ToString ();
+				PlayerPrefs.SetInt ("shark" + (value+1), PlayerPrefs.GetInt ("shark" + (value+1)) + 1);
+
+				// The area count rises only after a successful purchase, so the 16 cap counts
+				// creatures bought here.
+				PlayerPrefs.SetInt ("boxcount", (PlayerPrefs.GetInt ("boxcount")) + 1);
+
+			} else {
+				storePopUp.SetActive (true);
+			}
+		}
+		else if (PlayerPrefs.GetInt ("boxcount1") <16 && (value>=6  && value <=11)) {
+			//save and do deduction from game coins
+			if (double.Parse (PlayerPrefs.GetString ("gameCoins")) >= double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value))) {
+				double temp = double.Parse (PlayerPrefs.GetString ("gameCoins")) - double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value));
+				PlayerPrefs.SetString ("gameCoins", temp.ToString ());
+				//display new coins
+				gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
+
+				//give benifit 
+				double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+				PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+				if (PlayerPrefs.GetInt ("Atuna1") == 1) {
+					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
+				} else {
+					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
+				}
+				//raise new price of shark box
+				double riseShark = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115;
+				double riseSharkValue = riseShark / 100;
+				PlayerPrefs.SetString ("speciesCoinPrice" + value, riseSharkValue.ToString ());
+				speciesCoinLabel [value].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + value));
+				PlayerPrefs.SetInt("totalpurchased",(PlayerPrefs.GetInt("totalpurchased")+1));
+				int speciesPu = PlayerPrefs.GetInt ("speciesPurchased" + value) + 1;
+				PlayerPrefs.SetInt ("speciesPurchased" + value, speciesPu);
+				speciesPurchasedLabel[value].text = "- "+PlayerPrefs.GetInt("speciesPurchased"+value).ToString()+" purchased";
+
+
+
+				GameObject temp1 = Instantiate (sharks [value], transform.position, Quaternion.identity)as GameObject; 
+				temp1.transform.parent = bg2Screen.transform;
+				temp1.transform.localScale = new Vector3(1f,1f,1f);
+				//shark moving in self background
+				temp1.transform.GetChild (0).localPosition = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
+				temp1.name = (value+1).ToString();
+				temp1.transform.GetChild (0).name = (value+1).ToString ();
+				PlayerPrefs.SetInt ("shark" + (value+1), PlayerPrefs.GetInt ("shark" + (value+1)) + 1);
+				PlayerPrefs.SetInt ("boxcount1", (PlayerPrefs.GetInt ("boxcount1")) + 1);
+
+			} else {
+				storePopUp.SetActive (true);
+			}
+
+
+		}
+		else if (PlayerPrefs.GetInt ("boxcount2") <16 && (value>=12  && value <=17)) {
+			//save and do deduction from game coins
+			if (double.Parse (PlayerPrefs.GetString ("gameCoins")) >= double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value))) {
+				double temp = double.Parse (PlayerPrefs.GetString ("gameCoins")) - double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value));
+				PlayerPrefs.SetString ("gameCoins", temp.ToString ());
+				//display new coins
+				gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
+
+				//give benifit 
+				double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+				PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+				if (PlayerPrefs.GetInt ("Atuna1") == 1) {
+					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
+				} else {
+					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
+				}
+				//raise new price of shark box
+				double riseShark = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115;
+				double riseSharkValue = riseShark / 100;
+				PlayerPrefs.SetString ("speciesCoinPrice" + value, riseSharkValue.ToString ());
+				speciesCoinLabel [value].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + value));
+				PlayerPrefs.SetInt("totalpurchased",(PlayerPrefs.GetInt("totalpurchased")+1));
+				int speciesPu = PlayerPrefs.GetInt ("speciesPurchased" + value) + 1;
+				PlayerPrefs.SetInt ("speciesPurchased" + value, speciesPu);
+				speciesPurchasedLabel[value].text = "- "+PlayerPrefs.GetInt("speciesPurchased"+value).ToString()+" purchased";
+
+
+
+				GameObject temp1 = Instantiate (sharks [value], transform.position, Quaternion.identity)as GameObject; 
+				temp1.transform.parent = bg3Screen.transform;
+				temp1.transform.localScale = new Vector3(1f,1f,1f);
+				//shark moving in self background
+				temp1.transform.GetChild (0).localPosition  = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
+				temp1.name = (value+1).ToString();
+				temp1.transform.GetChild (0).name = (value+1).ToString ();
+				PlayerPrefs.SetInt ("shark" + (value+1), PlayerPrefs.GetInt ("shark" + (value+1)) + 1);
+				PlayerPrefs.SetInt ("boxcount2", (PlayerPrefs.GetInt ("boxcount2")) + 1);
+
+			} else {
+				storePopUp.SetActive (true);
+			}
+
+
+		}
+
+
+		else {
+			// This branch also runs for an index outside 0–17, not only when an area is full. The
+			// three checks are not exclusive, so when several areas hold 16, the last matching one
+			// decides which sprite stays active.
+			NarwhalFullPopUp.SetActive(true);
+			if (PlayerPrefs.GetInt ("boxcount") == 16) {
+				AreaFullpopupSprites [0].SetActive (true);
+				AreaFullpopupSprites [1].SetActive (false);
+				AreaFullpopupSprites [2].SetActive (false);
+				AreaFullpopupSprites [3].SetActive (false);
+				AreaFullpopupSprites [4].SetActive (false);
+			}
+			if (PlayerPrefs.GetInt ("boxcount1") == 16) {
+				AreaFullpopupSprites [0].SetActive (false);
+				AreaFullpopupSprites [1].SetActive (true);
+				AreaFullpopupSprites [2].SetActive (false);
+				AreaFullpopupSprites [3].SetActive (false);
+				AreaFullpopupSprites [4].SetActive (false);
+			}
+			if (PlayerPrefs.GetInt ("boxcount2") == 16) {
+				AreaFullpopupSprites [0].SetActive (false);
+				AreaFullpopupSprites [1].SetActive (false);
+				AreaFullpopupSprites [2].SetActive (true);
+				AreaFullpopupSprites [3].SetActive (false);
+				AreaFullpopupSprites [4].SetActive (false);
+			}
+		}
+		// This runs on every path, including failed purchases and the full-area popup.
+		sharkScripts ();
+
+	}
+
+
+
+
+
+
+}

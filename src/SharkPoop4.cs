@@ -1,0 +1,168 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same five-second cycle, with both drops worth 10 coins before the multiplier.
+/// </summary>
+public class SharkPoop4 : MonoBehaviour
+{
+
+	GameManager gm;
+	public GameObject[] poop;
+	public GameObject[] coins;
+	int timer;
+	public bool compressBool;
+	public GameObject shark;
+	public GameObject sharkparent;
+
+	double temptime;
+	bool temp;
+	void Start ()
+	{
+		gm = (GameManager)FindObjectOfType (typeof(GameManager));
+		// pooptime runs once a second, starting one second after Start.
+		InvokeRepeating ("pooptime", 1f, 1f);
+
+	}
+
+	void pooptime ()
+	{
+		timer++;
+		float specialFoodMultiplier;
+		// Both flags must be 1 for the 4x rate, and "doublepoop" alone gives 2x. "specialfood"
+		// without "doublepoop" pays 1x.
+		if (PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1) {
+			specialFoodMultiplier = 4;
+		} else if (PlayerPrefs.GetInt ("doublepoop") == 1) {
+			
+			specialFoodMultiplier = 2;
+		} else {
+			specialFoodMultiplier = 1;
+		}
+		// Drops happen on ticks 2 and 4 of each five-tick cycle, and tick 5 resets the timer to 0.
+		if (timer >= 2 && timer < 3) {
+			poop1 ();
+			shark.transform.localScale = new Vector3 (1f, 0.8f, 1f);
+			if (gm.bg1Screen.activeSelf) {
+				StartCoroutine (poopeffecrShark (0.2f));
+			} else {
+				StopCoroutine ("poopeffecrShark");
+			}
+			// With 2x, each drop adds 20, so a full cycle adds 40.
+			temptime = 10 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
+			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
+
+
+		} else if (timer >= 4 && timer < 5) {
+
+			poop2 ();
+			shark.transform.localScale = new Vector3 (1f, 0.8f, 1f);
+			if (gm.bg1Screen.activeSelf) {
+				StartCoroutine (poopeffecrShark (0.2f));
+			} else {
+				StopCoroutine ("poopeffecrShark");
+			}
+			temptime = 10 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
+			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
+		
+		} else if (timer >= 5) {
+			
+			timer = 0;
+		}
+		// While any other tank is shown, ticking stops and the cycle resets. Clearing temp lets
+		// Update restart ticking when bg1Screen returns.
+		if (gm.bg2Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf) {
+			temp = false;
+			CancelInvoke ("pooptime");
+			timer = 0;
+			shark.transform.localScale = new Vector3 (1f, 1f, 1f);
+		
+		}
+	
+	}
+
+	public void poop1 ()
+	{
+		poop [0].SetActive (true);
+		coins [0].SetActive (true);
+		// A parent x-scale of exactly 1 means the shark is not mirrored. Otherwise the dropping's
+		// flip and x offset are mirrored.
+		if (sharkparent.transform.localScale.x == 1) {
+			poop [0].transform.localScale = new Vector3 (1f, 1f, 1f);
+			poop [0].transform.localPosition = new Vector3 (sharkparent.transform.localPosition.x + 60f, sharkparent.transform.localPosition.y + -50f, 0f);
+		} else {
+			poop [0].transform.localScale = new Vector3 (-1f, 1f, 1f);
+			poop [0].transform.localPosition = new Vector3 (sharkparent.transform.localPosition.x + -60f, sharkparent.transform.localPosition.y + -50f, 0f);
+		}
+		coins [0].transform.localScale = new Vector3 (1f, 1f, 1f);
+		coins [0].transform.localPosition = new Vector3 (sharkparent.transform.localPosition.x + -10f, sharkparent.transform.localPosition.y + -7f, 0f);
+	}
+
+	public void poop2 ()
+	{
+		poop [1].SetActive (true);
+		coins [1].SetActive (true);
+		if (sharkparent.transform.localScale.x == 1) {
+			poop [1].transform.localScale = new Vector3 (1f, 1f, 1f);
+			poop [1].transform.localPosition = new Vector3 (sharkparent.transform.localPosition.x + 60f, sharkparent.transform.localPosition.y + -50f, 0f);
+		} else {
+			poop [1].transform.localScale = new Vector3 (-1f, 1f, 1f);
+			poop [1].transform.localPosition = new Vector3 (sharkparent.transform.localPosition.x + -60f, sharkparent.transform.localPosition.y + -50f, 0f);
+		}
+		coins [1].transform.localScale = new Vector3 (1f, 1f, 1f);
+		coins [1].transform.localPosition = new Vector3 (sharkparent.transform.localPosition.x + -10f, sharkparent.transform.localPosition.y + -7f, 0f);
+	}
+
+
+
+	public void sharkClick ()
+	{
+
+		PlayerPrefs.SetInt ("FastFingers", PlayerPrefs.GetInt ("FastFingers") + 1);
+
+		// A tap at timer 0–2 or at 4 pays 10, and a tap at 3 pays nothing. Tap income has no
+		// multiplier.
+		if (timer >= 0 && timer < 3) {
+
+			poop1 ();
+			shark.transform.localScale = new Vector3 (1f, 0.8f, 1f);
+			StartCoroutine (poopeffecrShark (0.2f));
+			temptime = 10 + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
+			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
+
+
+		} else if (timer >= 4 && timer < 5) {
+
+			poop2 ();
+			shark.transform.localScale = new Vector3 (1f, 0.8f, 1f);
+			StartCoroutine (poopeffecrShark (0.2f));
+			temptime = 10 + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
+			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
+
+		}
+	}
+
+	IEnumerator poopeffecrShark (float waitTime)
+	{
+		yield return new WaitForSeconds (waitTime);
+		// While compressBool is set, the squashed scale is kept after the 0.2 s wait.
+		if (!compressBool) {
+			shark.transform.localScale = new Vector3 (1f, 1f, 1f);
+		}
+
+	}
+
+	void Update ()
+	{
+		// temp ensures ticking is restarted only once per return to the main tank.
+		if (gm.bg1Screen.activeSelf && temp == false) {
+			InvokeRepeating ("pooptime", 1f, 1f);
+			temp = true;
+		}
+	}
+}
