@@ -4,8 +4,153 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Prime31;
 using AudienceNetwork;
+using UnityEngine.UI;
 
 public partial class GameManager : MonoBehaviour {
+
+	// Wired in the scene: screens, panels, buttons, popups and their sprites.
+	public GameObject musicon, musicoff, mainaud, settings, stats, menu, achivements, speciesNotifyIcon;
+	public GameObject speciesUpgradeOutfitShop, scrollSpecies, scrollUpgrade, scrollShop, scrollOutfit, scrollOutfitPreview;
+	public GameObject speciesUpgradeOutfitShopTitans, speciesUpgradeOutfitShopAlien, gamehandspecieswaitclick, gamehandtutorialtopurchaseshark;
+	public GameObject storePopUp, NarwhalFullPopUp, bg1Screen, bg2Screen, bg3Screen, bg4Screen, titansScreen, bgAlien1Screen, bgAlien2Screen;
+	public GameObject AchivementPopupOkay, diamondAnimation, Diamond, scrollUpgradeAlien, scrollShopAlien, alienUpgradeTab, AlienupgradeNotifyIcon, loadingPopUp;
+	public GameObject[] AchivementTick, achivementLocks, tabsActiveDeactive, AreaFullpopupSprites, AlientabsActiveDeactive;
+	public GameObject[] upgradeCoins, upgradeDaimond, magentsUiSprites;
+	// Prefabs: one per tiger species, the three area magnets and the bought egg.
+	public GameObject[] sharks, magents;
+	public GameObject eggAnimation;
+
+	public Text gameCoinLabel, gameRubiesLabel, gameDiamondLabel, gamePerSecondLabel, gameEggCostLabel;
+	public Text[] statNames, statValues, speciesDiamondLabel, speciesCoinLabel, speciesPurchasedLabel, upgradeCoinLabel, upgradeDiamondLabel, upgradeDesplabel;
+
+	public AudioSource audio;
+	public AudioClip[] IngameAudios;
+	public InterstitialAd interstitialAd;
+
+	// Seconds since the last interstitial, seconds towards each area's magnet and whether that magnet is out.
+	public int adBufferTimer, MagnetTimerBG1, MagnetTimerBG2, MagnetTimerBG3, magnetCountBg1, magnetCountBg2, magnetCountBg3;
+	public bool waitForBurst;
+
+	// The species scripts found in the scene, refreshed by sharkScripts.
+	public SharkPoop1[] myScriptObjectsShark1;
+	public SharkPoop2[] myScriptObjectsShark2;
+	public SharkPoop3[] myScriptObjectsShark3;
+	public SharkPoop4[] myScriptObjectsShark4;
+	public SharkPoop5[] myScriptObjectsShark5;
+	public SharkPoop6[] myScriptObjectsShark6;
+	public SharkPoop7[] myScriptObjectsShark7;
+	public SharkPoop8[] myScriptObjectsShark8;
+	public SharkPoop9[] myScriptObjectsShark9;
+	public SharkPoop10[] myScriptObjectsShark10;
+	public SharkPoop11[] myScriptObjectsShark11;
+	public SharkPoop12[] myScriptObjectsShark12;
+	public SharkPoop13[] myScriptObjectsShark13;
+	public SharkPoop14[] myScriptObjectsShark14;
+	public SharkPoop15[] myScriptObjectsShark15;
+	public SharkPoop16[] myScriptObjectsShark16;
+	public SharkPoop17[] myScriptObjectsShark17;
+	public SharkPoop18[] myScriptObjectsShark18;
+	public AlienPoop1[] myScriptObjectsAlien1;
+	public AlienPoop2[] myScriptObjectsAlien2;
+	public AlienPoop3[] myScriptObjectsAlien3;
+	public AlienPoop4[] myScriptObjectsAlien4;
+	public AlienPoop5[] myScriptObjectsAlien5;
+	public AlienPoop6[] myScriptObjectsAlien6;
+	public AlienPoop7[] myScriptObjectsAlien7;
+	public AlienPoop8[] myScriptObjectsAlien8;
+	public AlienPoop9[] myScriptObjectsAlien9;
+	public AlienPoop10[] myScriptObjectsAlien10;
+	public AlienPoop11[] myScriptObjectsAlien11;
+	public AlienPoop12[] myScriptObjectsAlien12;
+
+
+	void Start()
+	{
+		// First-run values, so that the first tiger and the first egg can be bought.
+		if (!PlayerPrefs.HasKey ("gameCoins"))
+			PlayerPrefs.SetString ("gameCoins", "10");
+		if (!PlayerPrefs.HasKey ("gameRubies"))
+			PlayerPrefs.SetString ("gameRubies", "10");
+		if (!PlayerPrefs.HasKey ("gameDaimond"))
+			PlayerPrefs.SetString ("gameDaimond", "0");
+		if (!PlayerPrefs.HasKey ("gamePerSecondValue"))
+			PlayerPrefs.SetString ("gamePerSecondValue", "0");
+		if (!PlayerPrefs.HasKey ("titanBonus"))
+			PlayerPrefs.SetString ("titanBonus", "0");
+		if (!PlayerPrefs.HasKey ("eggCost"))
+			PlayerPrefs.SetString ("eggCost", "10");
+		if (!PlayerPrefs.HasKey ("upgradeCoinPrice10"))
+			PlayerPrefs.SetString ("upgradeCoinPrice10", "3000");
+		if (!PlayerPrefs.HasKey ("upgradeDaimondPrice10"))
+			PlayerPrefs.SetString ("upgradeDaimondPrice10", "40");
+		if (!PlayerPrefs.HasKey ("upgradeDesp10"))
+			PlayerPrefs.SetString ("upgradeDesp10", "1 -> 2");
+		for (int i = 0; i < 18; i++) {
+			if (!PlayerPrefs.HasKey ("speciesCoinPrice" + i))
+				PlayerPrefs.SetString ("speciesCoinPrice" + i, (10 * Math.Pow (5, i)).ToString ());
+			if (!PlayerPrefs.HasKey ("speciesBenifit" + i))
+				PlayerPrefs.SetString ("speciesBenifit" + i, Math.Pow (5, i).ToString ());
+			if (!PlayerPrefs.HasKey ("speciesDaimondPrice" + i))
+				PlayerPrefs.SetString ("speciesDaimondPrice" + i, (10 * (i + 1)).ToString ());
+		}
+
+		if (PlayerPrefs.GetInt ("music") == 0)
+			MusicOn ();
+		else
+			MusicOff ();
+
+		gameCoinLabel.text = Calculations (PlayerPrefs.GetString ("gameCoins"));
+		gameRubiesLabel.text = Calculations (PlayerPrefs.GetString ("gameRubies"));
+		gameDiamondLabel.text = Calculations (PlayerPrefs.GetString ("gameDaimond"));
+		if (PlayerPrefs.GetInt ("Atuna1") == 1) {
+			gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
+		} else {
+			gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
+		}
+		gameEggCostLabel.text = PlayerPrefs.GetString ("eggCost");
+
+		// The saved tigers come back into the area of their species, as commonSharkCoin places them.
+		for (int n = 1; n <= 18; n++) {
+			for (int k = 0; k < PlayerPrefs.GetInt ("shark" + n); k++) {
+				GameObject temp1 = Instantiate (sharks [n - 1], transform.position, Quaternion.identity) as GameObject;
+				temp1.transform.parent = n <= 6 ? bg1Screen.transform : n <= 12 ? bg2Screen.transform : bg3Screen.transform;
+				temp1.transform.localScale = new Vector3 (1f, 1f, 1f);
+				if (n > 6 || PlayerPrefs.GetInt ("tutorial4") == 1) {
+					temp1.transform.GetChild (0).localPosition = new Vector3 (UnityEngine.Random.Range (-215, 230), UnityEngine.Random.Range (-130, 225), 0);
+				} else {
+					temp1.transform.GetChild (0).localPosition = new Vector3 (0, 0, 0);
+				}
+				temp1.name = n.ToString ();
+				temp1.transform.GetChild (0).name = n.ToString ();
+			}
+		}
+		sharkScripts ();
+
+		InvokeRepeating ("gameTick", 1, 1);
+	}
+
+	/// <summary>
+	/// Once a second: the per-second income is paid, the ad buffer counts on and the magnets are
+	/// checked.
+	/// </summary>
+	void gameTick()
+	{
+		double gameCoinValue = double.Parse (PlayerPrefs.GetString ("gameCoins")) + double.Parse (PlayerPrefs.GetString ("gamePerSecondValue"));
+		PlayerPrefs.SetString ("gameCoins", gameCoinValue.ToString ());
+		gameCoinLabel.text = Calculations (PlayerPrefs.GetString ("gameCoins"));
+		adBufferTimer = adBufferTimer + 1;
+		magentBG1 ();
+		magentBG2 ();
+		magentBG3 ();
+	}
+
+	/// <summary>
+	/// A species buy button: the species index 0–17.
+	/// </summary>
+	public void speciesCoinClick(int value)
+	{
+		commonSharkCoin (value);
+	}
 
 	public void MusicOn()
 	{
@@ -623,10 +768,58 @@ public partial class GameManager : MonoBehaviour {
 		sharkScripts ();
 
 	}
+	/// <summary>
+	/// A stored number shortened for a label: under 1000 the whole number, then thousands as K, M,
+	/// B and T with at most two decimals ("1234" gives "1.23K", "2500000" gives "2.5M").
+	/// </summary>
+	public string Calculations(string value)
+	{
+		double number = double.Parse (value);
+		string[] units = { "", "K", "M", "B", "T" };
+		int step = 0;
+		while (number >= 1000 && step < units.Length - 1) {
+			number = number / 1000;
+			step++;
+		}
+		if (step == 0)
+			return Math.Floor (number).ToString ();
+		return (Math.Floor ((decimal)number * 100) / 100).ToString ("0.##") + units [step];
+	}
 
-
-
-
-
-
+	/// <summary>
+	/// Finds the species scripts in the scene again, after a creature is added.
+	/// </summary>
+	public void sharkScripts()
+	{
+		myScriptObjectsShark1 = FindObjectsOfType<SharkPoop1> ();
+		myScriptObjectsShark2 = FindObjectsOfType<SharkPoop2> ();
+		myScriptObjectsShark3 = FindObjectsOfType<SharkPoop3> ();
+		myScriptObjectsShark4 = FindObjectsOfType<SharkPoop4> ();
+		myScriptObjectsShark5 = FindObjectsOfType<SharkPoop5> ();
+		myScriptObjectsShark6 = FindObjectsOfType<SharkPoop6> ();
+		myScriptObjectsShark7 = FindObjectsOfType<SharkPoop7> ();
+		myScriptObjectsShark8 = FindObjectsOfType<SharkPoop8> ();
+		myScriptObjectsShark9 = FindObjectsOfType<SharkPoop9> ();
+		myScriptObjectsShark10 = FindObjectsOfType<SharkPoop10> ();
+		myScriptObjectsShark11 = FindObjectsOfType<SharkPoop11> ();
+		myScriptObjectsShark12 = FindObjectsOfType<SharkPoop12> ();
+		myScriptObjectsShark13 = FindObjectsOfType<SharkPoop13> ();
+		myScriptObjectsShark14 = FindObjectsOfType<SharkPoop14> ();
+		myScriptObjectsShark15 = FindObjectsOfType<SharkPoop15> ();
+		myScriptObjectsShark16 = FindObjectsOfType<SharkPoop16> ();
+		myScriptObjectsShark17 = FindObjectsOfType<SharkPoop17> ();
+		myScriptObjectsShark18 = FindObjectsOfType<SharkPoop18> ();
+		myScriptObjectsAlien1 = FindObjectsOfType<AlienPoop1> ();
+		myScriptObjectsAlien2 = FindObjectsOfType<AlienPoop2> ();
+		myScriptObjectsAlien3 = FindObjectsOfType<AlienPoop3> ();
+		myScriptObjectsAlien4 = FindObjectsOfType<AlienPoop4> ();
+		myScriptObjectsAlien5 = FindObjectsOfType<AlienPoop5> ();
+		myScriptObjectsAlien6 = FindObjectsOfType<AlienPoop6> ();
+		myScriptObjectsAlien7 = FindObjectsOfType<AlienPoop7> ();
+		myScriptObjectsAlien8 = FindObjectsOfType<AlienPoop8> ();
+		myScriptObjectsAlien9 = FindObjectsOfType<AlienPoop9> ();
+		myScriptObjectsAlien10 = FindObjectsOfType<AlienPoop10> ();
+		myScriptObjectsAlien11 = FindObjectsOfType<AlienPoop11> ();
+		myScriptObjectsAlien12 = FindObjectsOfType<AlienPoop12> ();
+	}
 }
