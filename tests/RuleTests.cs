@@ -185,9 +185,10 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void AnEggGivesTheAlienOfTheEggQuality ()
+	public void AnEggGivesTheAlienOfTheEggQualityAndNoSecondEggWhileItFalls ()
 	{
 		PlayerPrefs.SetInt ("AlienEggQuality", 2);
+		PlayerPrefs.SetString ("gameRubies", "100");
 		Start ();
 		Show ("bgAlien1Screen");
 		Do ("GameManager eggBtnClick");
@@ -197,6 +198,7 @@ public class RuleTests : GameTest
 		Assert.Equal ("3", alien.name);
 		Assert.NotNull (alien.GetComponent<AlienPoop3> ());
 		Assert.Single (gm.myScriptObjectsAlien3);
+		Assert.Equal (90, Rubies);
 	}
 
 	[Fact]
