@@ -822,4 +822,10 @@ public partial class GameManager : MonoBehaviour {
 		myScriptObjectsAlien11 = FindObjectsOfType<AlienPoop11> ();
 		myScriptObjectsAlien12 = FindObjectsOfType<AlienPoop12> ();
 	}
+
+
+
+
+
+
 }
