@@ -63,7 +63,6 @@ public partial class GameManager : MonoBehaviour {
 	public AlienPoop11[] myScriptObjectsAlien11;
 	public AlienPoop12[] myScriptObjectsAlien12;
 
-
 	void Start()
 	{
 		// First-run values, so that the first tiger and the first egg can be bought.
@@ -768,6 +767,7 @@ public partial class GameManager : MonoBehaviour {
 		sharkScripts ();
 
 	}
+
 	/// <summary>
 	/// A stored number shortened for a label: under 1000 the whole number, then thousands as K, M,
 	/// B and T with at most two decimals ("1234" gives "1.23K", "2500000" gives "2.5M").
