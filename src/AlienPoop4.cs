@@ -24,6 +24,7 @@ public class AlienPoop4 : MonoBehaviour
         // Ticks once a second after a one-second delay. The tick cancels itself when another
         // screen is shown, and Update starts it again.
         InvokeRepeating("pooptime", 1, 1);
+        temp = true;
     }
 
     /// <summary>

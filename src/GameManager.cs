@@ -421,7 +421,7 @@ public partial class GameManager : MonoBehaviour {
 	public void SpeciesClick()
 	{
 		// This block and the tutorial7 block below are checked separately. When lockTabs is 0 and
-		// tutorial7 is 1, both run, the labels are filled twice and menuclickCount rises by 2.
+		// tutorial7 is 1, both run and the labels are filled twice; menuclickCount rises once.
 		if (PlayerPrefs.GetInt ("lockTabs") == 0) {
 			speciesNotifyIcon.SetActive (false);
 			speciesUpgradeOutfitShop.SetActive (true);
@@ -484,7 +484,8 @@ public partial class GameManager : MonoBehaviour {
 				speciesPurchasedLabel [i].text = "- " + PlayerPrefs.GetInt ("speciesPurchased" + i).ToString () + " purchased";
 			}
 
-			PlayerPrefs.SetInt ("menuclickCount", PlayerPrefs.GetInt ("menuclickCount") + 1);
+			if (PlayerPrefs.GetInt ("lockTabs") != 0)
+				PlayerPrefs.SetInt ("menuclickCount", PlayerPrefs.GetInt ("menuclickCount") + 1);
 
 
 			//admob full
@@ -738,24 +739,23 @@ public partial class GameManager : MonoBehaviour {
 
 		else {
 			// This branch also runs for an index outside 0–17, not only when an area is full. The
-			// three checks are not exclusive, so when several areas hold 16, the last matching one
-			// decides which sprite stays active.
+			// sprite shown is that of the index's own area.
 			NarwhalFullPopUp.SetActive(true);
-			if (PlayerPrefs.GetInt ("boxcount") == 16) {
+			if (PlayerPrefs.GetInt ("boxcount") == 16 && (value>=0 && value<=5)) {
 				AreaFullpopupSprites [0].SetActive (true);
 				AreaFullpopupSprites [1].SetActive (false);
 				AreaFullpopupSprites [2].SetActive (false);
 				AreaFullpopupSprites [3].SetActive (false);
 				AreaFullpopupSprites [4].SetActive (false);
 			}
-			if (PlayerPrefs.GetInt ("boxcount1") == 16) {
+			if (PlayerPrefs.GetInt ("boxcount1") == 16 && (value>=6  && value <=11)) {
 				AreaFullpopupSprites [0].SetActive (false);
 				AreaFullpopupSprites [1].SetActive (true);
 				AreaFullpopupSprites [2].SetActive (false);
 				AreaFullpopupSprites [3].SetActive (false);
 				AreaFullpopupSprites [4].SetActive (false);
 			}
-			if (PlayerPrefs.GetInt ("boxcount2") == 16) {
+			if (PlayerPrefs.GetInt ("boxcount2") == 16 && (value>=12  && value <=17)) {
 				AreaFullpopupSprites [0].SetActive (false);
 				AreaFullpopupSprites [1].SetActive (false);
 				AreaFullpopupSprites [2].SetActive (true);

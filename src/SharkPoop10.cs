@@ -35,9 +35,10 @@ public class SharkPoop10 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Starts ticking at once even before Update sees bg2; temp is still false, so the first
-        // bg2 frame adds a second repeating call.
+        // Starts ticking at once even before Update sees bg2; temp is set so that the first bg2
+        // frame adds no second repeating call.
         InvokeRepeating("pooptime", 1, 1);
+        temp = true;
 
     }
 

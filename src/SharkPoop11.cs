@@ -34,9 +34,10 @@ public class SharkPoop11 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Begins ticking immediately; the first bg2 frame in Update can add a second repeating
-        // call since temp starts false.
+        // Begins ticking immediately; temp is set so that the first bg2 frame in Update adds no
+        // second repeating call.
         InvokeRepeating("pooptime", 1, 1);
+        temp = true;
 
     }
 

@@ -34,9 +34,10 @@ public class SharkPoop12 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Ticks from start; Update may add another repeating call on the first bg2 frame while
-        // temp is false.
+        // Ticks from start; temp is set so that Update adds no other repeating call on the first
+        // bg2 frame.
         InvokeRepeating("pooptime", 1, 1);
+        temp = true;
 
     }
 

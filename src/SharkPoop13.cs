@@ -34,8 +34,10 @@ public class SharkPoop13 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Ticks from start; Update may add a second repeating call on the first bg3 frame.
+        // Ticks from start; temp is set so that Update adds no second repeating call on the first
+        // bg3 frame.
         InvokeRepeating("pooptime", 1, 1);
+        temp = true;
 
     }
 

@@ -23,6 +23,7 @@ public class SharkPoop17 : MonoBehaviour
 	{
 		gm = FindObjectOfType(typeof(GameManager)) as GameManager;
 		InvokeRepeating("pooptime", 1f, 1f);
+		temp = true;
 	}
 
 	/// <summary>

@@ -21,6 +21,7 @@ public class SharkPoop6 : MonoBehaviour
 		gm = (GameManager)FindObjectOfType (typeof(GameManager));
 		// pooptime runs once a second, starting one second after Start.
 		InvokeRepeating ("pooptime", 1f, 1f);
+		temp = true;
 
 	}
 

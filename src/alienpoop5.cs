@@ -31,6 +31,7 @@ public class AlienPoop5 : MonoBehaviour
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         // Runs pooptime every second, starting one second after Start.
         InvokeRepeating("pooptime", 1f, 1f);
+        temp = true;
     }
 
     void pooptime()

@@ -27,6 +27,7 @@ public class AlienPoop6 : MonoBehaviour
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         InvokeRepeating("pooptime", 1f, 1f);
+        temp = true;
     }
 
     void pooptime()

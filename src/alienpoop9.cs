@@ -28,6 +28,7 @@ public class AlienPoop9 : MonoBehaviour
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         InvokeRepeating("pooptime", 1f, 1f);
+        temp = true;
     }
 
     void pooptime()

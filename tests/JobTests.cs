@@ -27,12 +27,14 @@ public class JobTests : GameTest
 		Assert.Equal (3, gm.adBufferTimer);
 	}
 
-	[Fact]
-	public void TigerDropsCoinsOnTicksTwoAndFour ()
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void TigerDropsCoinsOnTicksTwoAndFour (int species)
 	{
-		PlayerPrefs.SetInt ("shark1", 1);
+		PlayerPrefs.SetInt ("shark" + species, 1);
 		Start ();
-		GameObject tiger = Find ("1");
+		GameObject tiger = Find (species.ToString ());
 		Wait (1.2f);
 		Assert.Equal (10, Coins);
 		Wait (1);
@@ -71,7 +73,8 @@ public class JobTests : GameTest
 		Start ();
 		Show ("bgAlien1Screen");
 		Do ("GameManager eggBtnClick");
-		Wait (1.5f);
+		Wait (9.5f);
+		Assert.Equal (0, Rubies);
 		Assert.Equal (1, NextDrop (() => Rubies));
 		Assert.Equal (10, NextDrop (() => Rubies));
 		Assert.Equal ("11", Label ("gameRubiesLabel"));
