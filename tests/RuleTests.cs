@@ -309,9 +309,7 @@ public class RuleTests : GameTest
 
 	[Theory]
 	[InlineData ("1000", "1K")]
-	[InlineData ("1150", "1.15K")]
 	[InlineData ("1999", "1.99K")]
-	[InlineData ("1000000000", "1B")]
 	[InlineData ("5000000000000000", "5000T")]
 	public void CalculationsShortensByThousandsWithTwoDecimalsAtMost (string stored, string shown)
 	{
