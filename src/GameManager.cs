@@ -498,8 +498,7 @@ public partial class GameManager : MonoBehaviour {
 					// This is the fallback order. AdMob is used if it already has an ad ready.
 					// Otherwise an Audience Network interstitial is loaded, and only if that load
 					// fails is the Unity Ads "dailygifts" placement shown.
-					bool temp = AdMob.isInterstitialReady ();
-					if (temp) {
+					if (AdMob.isInterstitialReady ()) {
 						AdMob.displayInterstitial ();
 						adBufferTimer = 0;
 					} else {
