@@ -22,13 +22,13 @@ public class AlienPoop10 : MonoBehaviour
     /// <summary>
     /// Tracks whether pooptime is scheduled, so Update restarts it only once.
     /// </summary>
-    bool temp;
+    bool scheduled;
     // Use this for initialization
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         InvokeRepeating("pooptime", 1f, 1f);
-        temp = true;
+        scheduled = true;
     }
 
     void pooptime()
@@ -87,7 +87,7 @@ public class AlienPoop10 : MonoBehaviour
                         gm.bgAlien1Screen.activeSelf == true
             )
         {
-            temp = false;
+            scheduled = false;
             CancelInvoke("pooptime");
             timer = 0;
             shark.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -189,10 +189,10 @@ public class AlienPoop10 : MonoBehaviour
         // Restarts the schedule once when the second alien habitat is visible again.
         if (gm.bgAlien2Screen.activeSelf == true)
         {
-            if (temp == false)
+            if (scheduled == false)
             {
                 InvokeRepeating("pooptime", 1f, 1f);
-                temp = true;
+                scheduled = true;
             }
 
         }

@@ -15,7 +15,7 @@ public class AlienPoop12 : MonoBehaviour
     public GameObject shark;
     public GameObject sharkparent;
     double temptime;
-    bool temp;
+    bool scheduled;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,7 +23,7 @@ public class AlienPoop12 : MonoBehaviour
         // Ticks once a second after a one-second delay. The tick cancels itself when another
         // screen is shown, and Update starts it again.
         InvokeRepeating("pooptime", 1, 1);
-        temp = true;
+        scheduled = true;
     }
 
     /// <summary>
@@ -74,11 +74,11 @@ public class AlienPoop12 : MonoBehaviour
         }
 
         // Leaving for any listed screen stops the ticks, zeroes the cycle and restores the
-        // creature's scale. Clearing temp lets Update restart the ticks when this screen is shown
+        // creature's scale. Clearing scheduled lets Update restart the ticks when this screen is shown
         // again.
         if (gm.bg2Screen.activeSelf == true || gm.bg3Screen.activeSelf == true || gm.bg4Screen.activeSelf == true || gm.titansScreen.activeSelf == true || gm.bg1Screen.activeSelf == true || gm.bgAlien1Screen.activeSelf == true)
         {
-            temp = false;
+            scheduled = false;
             CancelInvoke("pooptime");
             timer = 0;
             shark.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -156,11 +156,11 @@ public class AlienPoop12 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // temp ensures only one restart per visit to this screen.
-        if (gm.bgAlien2Screen.activeSelf == true && temp == false)
+        // scheduled ensures only one restart per visit to this screen.
+        if (gm.bgAlien2Screen.activeSelf == true && scheduled == false)
         {
             InvokeRepeating("pooptime", 1, 1);
-            temp = true;
+            scheduled = true;
         }
     }
 }

@@ -24,14 +24,14 @@ public class AlienPoop5 : MonoBehaviour
     /// True while pooptime is scheduled. Update reads it to restart the timer only once after the
     /// screen returns.
     /// </summary>
-    bool temp;
+    bool scheduled;
     // Use this for initialization
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         // Runs pooptime every second, starting one second after Start.
         InvokeRepeating("pooptime", 1f, 1f);
-        temp = true;
+        scheduled = true;
     }
 
     void pooptime()
@@ -83,7 +83,7 @@ public class AlienPoop5 : MonoBehaviour
             timer = 0;
         }
         // When any other screen is showing, this stops the schedule, clears the count and restores
-        // the shape. Clearing temp lets Update restart the timer when this habitat is shown again.
+        // the shape. Clearing scheduled lets Update restart the timer when this habitat is shown again.
         if (gm.bg2Screen.activeSelf == true ||
                    gm.bg3Screen.activeSelf == true ||
                         gm.bg4Screen.activeSelf == true ||
@@ -92,7 +92,7 @@ public class AlienPoop5 : MonoBehaviour
                         gm.bgAlien2Screen.activeSelf == true
             )
         {
-            temp = false;
+            scheduled = false;
             CancelInvoke("pooptime");
             timer = 0;
             shark.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -198,10 +198,10 @@ public class AlienPoop5 : MonoBehaviour
         // cancelled.
         if (gm.bgAlien1Screen.activeSelf == true)
         {
-            if (temp == false)
+            if (scheduled == false)
             {
                 InvokeRepeating("pooptime", 1f, 1f);
-                temp = true;
+                scheduled = true;
             }
 
         }

@@ -21,13 +21,13 @@ public class AlienPoop6 : MonoBehaviour
     /// <summary>
     /// Tracks whether pooptime is scheduled, so Update restarts it only once.
     /// </summary>
-    bool temp;
+    bool scheduled;
     // Use this for initialization
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         InvokeRepeating("pooptime", 1f, 1f);
-        temp = true;
+        scheduled = true;
     }
 
     void pooptime()
@@ -77,7 +77,7 @@ public class AlienPoop6 : MonoBehaviour
             timer = 0;
         }
         // Any other screen showing stops the schedule, resets the count, restores the shape and
-        // clears temp so Update can resume later.
+        // clears scheduled so Update can resume later.
         if (gm.bg2Screen.activeSelf == true ||
                    gm.bg3Screen.activeSelf == true ||
                         gm.bg4Screen.activeSelf == true ||
@@ -86,7 +86,7 @@ public class AlienPoop6 : MonoBehaviour
                         gm.bgAlien2Screen.activeSelf == true
             )
         {
-            temp = false;
+            scheduled = false;
             CancelInvoke("pooptime");
             timer = 0;
             shark.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -191,10 +191,10 @@ public class AlienPoop6 : MonoBehaviour
         // Resumes the schedule once when the first alien habitat is visible again.
         if (gm.bgAlien1Screen.activeSelf == true)
         {
-            if (temp == false)
+            if (scheduled == false)
             {
                 InvokeRepeating("pooptime", 1f, 1f);
-                temp = true;
+                scheduled = true;
             }
 
         }

@@ -22,13 +22,13 @@ public class AlienPoop7 : MonoBehaviour
     /// True while pooptime is scheduled. Update uses it to avoid restarting the timer more than
     /// once.
     /// </summary>
-    bool temp;
+    bool scheduled;
     // Use this for initialization
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         InvokeRepeating("pooptime", 1f, 1f);
-        temp = true;
+        scheduled = true;
     }
 
     void pooptime()
@@ -89,7 +89,7 @@ public class AlienPoop7 : MonoBehaviour
                         gm.bgAlien1Screen.activeSelf == true
             )
         {
-            temp = false;
+            scheduled = false;
             CancelInvoke("pooptime");
             timer = 0;
             shark.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -191,10 +191,10 @@ public class AlienPoop7 : MonoBehaviour
         // Restarts the schedule once when the second alien habitat returns.
         if (gm.bgAlien2Screen.activeSelf == true)
         {
-            if (temp == false)
+            if (scheduled == false)
             {
                 InvokeRepeating("pooptime", 1f, 1f);
-                temp = true;
+                scheduled = true;
             }
 
         }

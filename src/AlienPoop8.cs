@@ -22,13 +22,13 @@ public class AlienPoop8 : MonoBehaviour
     /// <summary>
     /// Prevents Update from scheduling pooptime again while it is already running.
     /// </summary>
-    bool temp;
+    bool scheduled;
     // Use this for initialization
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
         InvokeRepeating("pooptime", 1f, 1f);
-        temp = true;
+        scheduled = true;
     }
 
     void pooptime()
@@ -87,7 +87,7 @@ public class AlienPoop8 : MonoBehaviour
                         gm.bgAlien1Screen.activeSelf == true
             )
         {
-            temp = false;
+            scheduled = false;
             CancelInvoke("pooptime");
             timer = 0;
             shark.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -189,10 +189,10 @@ public class AlienPoop8 : MonoBehaviour
         // Resumes the schedule once when the second alien habitat is shown again.
         if (gm.bgAlien2Screen.activeSelf == true)
         {
-            if (temp == false)
+            if (scheduled == false)
             {
                 InvokeRepeating("pooptime", 1f, 1f);
-                temp = true;
+                scheduled = true;
             }
 
         }

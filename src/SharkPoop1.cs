@@ -23,7 +23,7 @@ public class SharkPoop1 : MonoBehaviour {
 
     private double temptime;
 
-    private bool temp = false;
+    private bool scheduled = false;
 
 
 
@@ -46,20 +46,20 @@ public class SharkPoop1 : MonoBehaviour {
     /// </summary>
     void pooptime () {
 		timer = timer + 1;
-        float muti;
+        float multiplier;
         // Both boosts give 4x, doublepoop alone gives 2x, and specialfood without doublepoop gives
         // no boost at all.
         if(PlayerPrefs.GetInt("specialfood") == 1 && PlayerPrefs.GetInt("doublepoop") == 1)
         {
-            muti = 4f;
+            multiplier = 4f;
         }
         else if (PlayerPrefs.GetInt("doublepoop") == 1)
         {
-            muti = 2f;
+            multiplier = 2f;
         }
         else
         {
-            muti = 1;
+            multiplier = 1;
         }
         // timer is an int, so this range is only tick 2; the range form keeps the test readable
         // alongside the tap ranges.
@@ -81,7 +81,7 @@ public class SharkPoop1 : MonoBehaviour {
 
             // The balance is stored as a string so it can exceed int range; here each drop adds 1
             // times the multiplier, e.g. 1 * 4 + 250 = 254.
-            temptime = 1 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            temptime = 1 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
             PlayerPrefs.SetString("gameCoins", temptime.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
@@ -99,7 +99,7 @@ public class SharkPoop1 : MonoBehaviour {
                 StopCoroutine("poopeffecrShark");
             }
 
-            temptime = 1 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            temptime = 1 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
             PlayerPrefs.SetString("gameCoins", temptime.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
@@ -109,11 +109,11 @@ public class SharkPoop1 : MonoBehaviour {
         }
 		
 		
-		// Any other screen being active stops the repeating call and clears temp, so Update
+		// Any other screen being active stops the repeating call and clears scheduled, so Update
 		// restarts it a second after bg1 shows again.
 		if ( gm.bg2Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf)
 		{
-			temp = false;
+			scheduled = false;
             CancelInvoke("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3(1, 1, 1);
@@ -215,17 +215,17 @@ public class SharkPoop1 : MonoBehaviour {
     }
 
     /// <summary>
-    /// temp guards against stacking several InvokeRepeating calls on the same method while bg1
+    /// scheduled guards against stacking several InvokeRepeating calls on the same method while bg1
     /// stays visible.
     /// </summary>
     void Update()
     {
-        if (gm.bg1Screen.activeSelf && temp == false)
+        if (gm.bg1Screen.activeSelf && scheduled == false)
         {
 			
             // First tick comes one second after bg1 appears.
             InvokeRepeating("pooptime", 1, 1);
-            temp = true;
+            scheduled = true;
         }
 
     }

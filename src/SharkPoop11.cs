@@ -22,7 +22,7 @@ public class SharkPoop11 : MonoBehaviour {
 
     private double tempCoins;
 
-    private bool temp = false;
+    private bool scheduled = false;
 
 
 
@@ -34,10 +34,10 @@ public class SharkPoop11 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Begins ticking immediately; temp is set so that the first bg2 frame in Update adds no
+        // Begins ticking immediately; scheduled is set so that the first bg2 frame in Update adds no
         // second repeating call.
         InvokeRepeating("pooptime", 1, 1);
-        temp = true;
+        scheduled = true;
 
     }
 
@@ -46,19 +46,19 @@ public class SharkPoop11 : MonoBehaviour {
     /// </summary>
     void pooptime () {
 		timer = timer + 1;
-		float muti;
+		float multiplier;
 		// 4x needs both boosts; specialfood without doublepoop leaves 1x.
 		if ( PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 4;
+			multiplier = 4;
 		}
 		else if ( PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 2;
+			multiplier = 2;
 		}
 		else
 		{
-			muti = 1;
+			multiplier = 1;
 		}
         if (timer >= 2 && timer < 3)
         {
@@ -76,7 +76,7 @@ public class SharkPoop11 : MonoBehaviour {
             }
 
             // Balance kept as a string of a double; e.g. 1000 * 1 + 0 = 1000 on a fresh 1x save.
-            tempCoins = 1000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            tempCoins = 1000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
             PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
@@ -95,7 +95,7 @@ public class SharkPoop11 : MonoBehaviour {
             }
 
             // Tick 4 adds ten times the tick-2 amount.
-            tempCoins = 10000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            tempCoins = 10000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
             PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
@@ -108,7 +108,7 @@ public class SharkPoop11 : MonoBehaviour {
 		// bg2.
 		if ( gm.bg1Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf)
 		{
-			temp = false;
+			scheduled = false;
             CancelInvoke("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3(1, 1, 1);
@@ -205,12 +205,12 @@ public class SharkPoop11 : MonoBehaviour {
 
     void Update()
     {
-        // temp prevents repeated InvokeRepeating calls while bg2 stays visible.
-        if (gm.bg2Screen.activeSelf && temp == false)
+        // scheduled prevents repeated InvokeRepeating calls while bg2 stays visible.
+        if (gm.bg2Screen.activeSelf && scheduled == false)
         {
 			
             InvokeRepeating("pooptime", 1, 1);
-            temp = true;
+            scheduled = true;
         }
 
     }

@@ -20,9 +20,9 @@ public class SharkPoop12 : MonoBehaviour {
     public GameObject sharkparent;
 
 
-    private double tempstring;
+    private double tempCoins;
 
-    private bool temp = false;
+    private bool scheduled = false;
 
 
 
@@ -34,10 +34,10 @@ public class SharkPoop12 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Ticks from start; temp is set so that Update adds no other repeating call on the first
+        // Ticks from start; scheduled is set so that Update adds no other repeating call on the first
         // bg2 frame.
         InvokeRepeating("pooptime", 1, 1);
-        temp = true;
+        scheduled = true;
 
     }
 
@@ -46,19 +46,19 @@ public class SharkPoop12 : MonoBehaviour {
     /// </summary>
     void pooptime () {
 		timer = timer + 1;
-		float muti;
+		float multiplier;
 		// Both boosts give 4x, doublepoop alone 2x, otherwise 1x.
 		if ( PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 4;
+			multiplier = 4;
 		}
 		else if ( PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 2;
+			multiplier = 2;
 		}
 		else
 		{
-			muti = 1;
+			multiplier = 1;
 		}
         if (timer >= 2 && timer < 3)
         {
@@ -76,8 +76,8 @@ public class SharkPoop12 : MonoBehaviour {
             }
 
             // e.g. 2x boost: 1000 * 2 + 100 = 2100 saved.
-            tempstring = 1000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 1000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
         else if (timer >= 4 && timer < 5)
@@ -95,8 +95,8 @@ public class SharkPoop12 : MonoBehaviour {
             }
 
             // Tick 4 pays ten times tick 2.
-            tempstring = 10000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 10000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
         else if (timer >= 5)
@@ -108,7 +108,7 @@ public class SharkPoop12 : MonoBehaviour {
 		// Any other listed screen stops ticking, resets the counter and unsquashes the shark.
 		if ( gm.bg1Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf)
 		{
-			temp = false;
+			scheduled = false;
             CancelInvoke("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3(1, 1, 1);
@@ -175,8 +175,8 @@ public class SharkPoop12 : MonoBehaviour {
             shark.transform.localScale = new Vector3(1, 0.8f, 1);
             StartCoroutine(poopeffecrShark(0.2f));
 
-            tempstring = 1000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 1000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
         else if (timer >= 4 && timer < 5)
@@ -185,8 +185,8 @@ public class SharkPoop12 : MonoBehaviour {
             shark.transform.localScale = new Vector3(1, 0.8f, 1);
             StartCoroutine(poopeffecrShark(0.2f));
 
-            tempstring = 10000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 10000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
     }
@@ -204,12 +204,12 @@ public class SharkPoop12 : MonoBehaviour {
 
     void Update()
     {
-        // temp limits restarts to one per visit to bg2.
-        if (gm.bg2Screen.activeSelf && temp == false)
+        // scheduled limits restarts to one per visit to bg2.
+        if (gm.bg2Screen.activeSelf && scheduled == false)
         {
 			
             InvokeRepeating("pooptime", 1, 1);
-            temp = true;
+            scheduled = true;
         }
 
     }

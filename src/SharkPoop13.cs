@@ -20,9 +20,9 @@ public class SharkPoop13 : MonoBehaviour {
     public GameObject sharkparent;
 
 
-    private double tempstring;
+    private double tempCoins;
 
-    private bool temp = false;
+    private bool scheduled = false;
 
 
 
@@ -34,10 +34,10 @@ public class SharkPoop13 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Ticks from start; temp is set so that Update adds no second repeating call on the first
+        // Ticks from start; scheduled is set so that Update adds no second repeating call on the first
         // bg3 frame.
         InvokeRepeating("pooptime", 1, 1);
-        temp = true;
+        scheduled = true;
 
     }
 
@@ -47,19 +47,19 @@ public class SharkPoop13 : MonoBehaviour {
     void pooptime () {
 		timer = timer + 1;
 		
-		float muti;
+		float multiplier;
 		// 4x needs both boosts; specialfood alone stays 1x.
 		if ( PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 4;
+			multiplier = 4;
 		}
 		else if ( PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 2;
+			multiplier = 2;
 		}
 		else
 		{
-			muti = 1;
+			multiplier = 1;
 		}
         if (timer >= 2 && timer < 3)
         {
@@ -77,8 +77,8 @@ public class SharkPoop13 : MonoBehaviour {
             }
 
             // Both drops pay the same here, e.g. 4x: 10000 * 4 = 40000 each.
-            tempstring = 10000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 10000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
         else if (timer >= 4 && timer < 5)
@@ -95,8 +95,8 @@ public class SharkPoop13 : MonoBehaviour {
                 StopCoroutine("poopeffecrShark");
             }
 
-            tempstring = 10000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 10000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
         else if (timer >= 5)
@@ -105,10 +105,10 @@ public class SharkPoop13 : MonoBehaviour {
         }
 		
 		
-		// Any screen other than bg3 stops the beat and clears temp for a restart.
+		// Any screen other than bg3 stops the beat and clears scheduled for a restart.
 		if ( gm.bg1Screen.activeSelf || gm.bg2Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf)
 		{
-			temp = false;
+			scheduled = false;
             CancelInvoke("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3(1, 1, 1);
@@ -176,8 +176,8 @@ public class SharkPoop13 : MonoBehaviour {
             shark.transform.localScale = new Vector3(1, 0.8f, 1);
             StartCoroutine(poopeffecrShark(0.2f));
 
-            tempstring = 10000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 10000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
         else if (timer >= 4 && timer < 5)
@@ -186,8 +186,8 @@ public class SharkPoop13 : MonoBehaviour {
             shark.transform.localScale = new Vector3(1, 0.8f, 1);
             StartCoroutine(poopeffecrShark(0.2f));
 
-            tempstring = 10000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
-            PlayerPrefs.SetString("gameCoins", tempstring.ToString());
+            tempCoins = 10000 + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            PlayerPrefs.SetString("gameCoins", tempCoins.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
     }
@@ -203,12 +203,12 @@ public class SharkPoop13 : MonoBehaviour {
 
     void Update()
     {
-        // temp keeps one repeating call per visit to bg3.
-        if (gm.bg3Screen.activeSelf && temp == false)
+        // scheduled keeps one repeating call per visit to bg3.
+        if (gm.bg3Screen.activeSelf && scheduled == false)
         {
 			
             InvokeRepeating("pooptime", 1, 1);
-            temp = true;
+            scheduled = true;
         }
 
     }

@@ -16,14 +16,14 @@ public class SharkPoop14 : MonoBehaviour
 	public GameObject shark;
 	public GameObject sharkparent;
 	double temptime;
-	bool temp;
+	bool scheduled;
 
 	// Use this for initialization
 	void Start()
 	{
 		gm = FindObjectOfType(typeof(GameManager)) as GameManager;
 		InvokeRepeating("pooptime", 1f, 1f);
-		temp = true;
+		scheduled = true;
 	}
 
 	/// <summary>
@@ -33,20 +33,20 @@ public class SharkPoop14 : MonoBehaviour
 	void pooptime()
 	{
 		timer++;
-		float gameFlag;
+		float multiplier;
 		// Multiplier: both boosts give 4, "doublepoop" alone gives 2, and anything else gives 1.
 		// "specialfood" alone has no effect.
 		if (PlayerPrefs.GetInt("specialfood") == 1 && PlayerPrefs.GetInt("doublepoop") == 1)
 		{
-			gameFlag = 4;
+			multiplier = 4;
 		}
 		else if (PlayerPrefs.GetInt("doublepoop") == 1)
 		{
-			gameFlag = 2;
+			multiplier = 2;
 		}
 		else
 		{
-			gameFlag = 1;
+			multiplier = 1;
 		}
 
 		if (timer >= 2 && timer < 3)
@@ -63,7 +63,7 @@ public class SharkPoop14 : MonoBehaviour
 			}
 
 			// For example, with both boosts on and 500 coins stored: 10000 * 4 + 500 = 40500.
-			temptime = (10000) * gameFlag + double.Parse(PlayerPrefs.GetString("gameCoins"));
+			temptime = (10000) * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
 
 			PlayerPrefs.SetString("gameCoins", temptime.ToString());
 
@@ -82,7 +82,7 @@ public class SharkPoop14 : MonoBehaviour
 				StopCoroutine("poopeffecrShark");
 			}
 
-			temptime = (100000) * gameFlag + double.Parse(PlayerPrefs.GetString("gameCoins"));
+			temptime = (100000) * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
 
 			PlayerPrefs.SetString("gameCoins", temptime.ToString());
 
@@ -93,13 +93,13 @@ public class SharkPoop14 : MonoBehaviour
 		{	
 			timer = 0;
 		}
-		// Leaving for any other screen stops the tick and clears temp, so that Update restarts the
+		// Leaving for any other screen stops the tick and clears scheduled, so that Update restarts the
 		// tick when bg3Screen is active again.
 		if (gm.bg1Screen.activeSelf || gm.bg2Screen.activeSelf
 			 || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf
 			 || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf)
 		{
-			temp = false;
+			scheduled = false;
 			CancelInvoke("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3(1, 1, 1);
@@ -189,12 +189,12 @@ public class SharkPoop14 : MonoBehaviour
 
 	void Update()
 	{
-		// temp stops InvokeRepeating from being queued again on every frame while bg3Screen stays
+		// scheduled stops InvokeRepeating from being queued again on every frame while bg3Screen stays
 		// active.
-		if (gm.bg3Screen.activeSelf && !temp)
+		if (gm.bg3Screen.activeSelf && !scheduled)
 		{
 			InvokeRepeating("pooptime", 1f, 1f);
-			temp = true;
+			scheduled = true;
 		}
 	}
 }

@@ -18,29 +18,29 @@ public class SharkPoop2 : MonoBehaviour
 	public GameObject sharkparent;
 
 	double temptime;
-	bool temp;
+	bool scheduled;
 	void Start ()
 	{
 		gm = (GameManager)FindObjectOfType (typeof(GameManager));
 		// pooptime runs once a second, starting one second after Start.
 		InvokeRepeating ("pooptime", 1f, 1f);
-		temp = true;
+		scheduled = true;
 
 	}
 
 	void pooptime ()
 	{
 		timer++;
-		float specialFoodMultiplier;
+		float multiplier;
 		// Both flags must be 1 for the 4x rate, and "doublepoop" alone gives 2x. "specialfood"
 		// without "doublepoop" still pays 1x.
 		if (PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1) {
-			specialFoodMultiplier = 4;
+			multiplier = 4;
 		} else if (PlayerPrefs.GetInt ("doublepoop") == 1) {
 			
-			specialFoodMultiplier = 2;
+			multiplier = 2;
 		} else {
-			specialFoodMultiplier = 1;
+			multiplier = 1;
 		}
 		// The timer counts 1..5 at one tick a second. Tick 2 drops the first item, tick 4 the
 		// second, tick 5 resets to 0, and ticks 1 and 3 do nothing.
@@ -57,7 +57,7 @@ public class SharkPoop2 : MonoBehaviour
 			}
 			// The balance is stored as a string, so it is parsed, added to and written back. With
 			// the 4x rate, a balance of "10" becomes "14".
-			temptime = 1 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			temptime = 1 * multiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
 			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
 			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
 
@@ -71,7 +71,7 @@ public class SharkPoop2 : MonoBehaviour
 			} else {
 				StopCoroutine ("poopeffecrShark");
 			}
-			temptime = 1 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			temptime = 1 * multiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
 			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
 			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
 		
@@ -80,9 +80,9 @@ public class SharkPoop2 : MonoBehaviour
 			timer = 0;
 		}
 		// While any other tank is shown, ticking stops and the cycle restarts from 0. Clearing
-		// temp lets Update restart ticking once bg1Screen is active again.
+		// scheduled lets Update restart ticking once bg1Screen is active again.
 		if (gm.bg2Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf) {
-			temp = false;
+			scheduled = false;
 			CancelInvoke ("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -161,10 +161,10 @@ public class SharkPoop2 : MonoBehaviour
 
 	void Update ()
 	{
-		// temp ensures ticking is restarted only once per return to the main tank.
-		if (gm.bg1Screen.activeSelf && temp == false) {
+		// scheduled ensures ticking is restarted only once per return to the main tank.
+		if (gm.bg1Screen.activeSelf && scheduled == false) {
 			InvokeRepeating ("pooptime", 1f, 1f);
-			temp = true;
+			scheduled = true;
 		}
 
 	}

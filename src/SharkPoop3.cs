@@ -19,29 +19,29 @@ public class SharkPoop3 : MonoBehaviour
 	public GameObject shark;
 	public GameObject sharkparent;
 	double temptime;
-	bool temp;
+	bool scheduled;
 	void Start ()
 	{
 		gm = (GameManager)FindObjectOfType (typeof(GameManager));
 		// pooptime runs once a second, starting one second after Start.
 		InvokeRepeating ("pooptime", 1f, 1f);
-		temp = true;
+		scheduled = true;
 
 	}
 
 	void pooptime ()
 	{
 		timer++;
-		float specialFoodMultiplier;
+		float multiplier;
 		// Both flags must be 1 for the 4x rate, and "doublepoop" alone gives 2x. "specialfood"
 		// without "doublepoop" still pays 1x.
 		if (PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1) {
-			specialFoodMultiplier = 4;
+			multiplier = 4;
 		} else if (PlayerPrefs.GetInt ("doublepoop") == 1) {
 			
-			specialFoodMultiplier = 2;
+			multiplier = 2;
 		} else {
-			specialFoodMultiplier = 1;
+			multiplier = 1;
 		}
 		// The timer counts 1..5 at one tick a second. Drops happen on ticks 2 and 4, and tick 5
 		// resets to 0.
@@ -54,7 +54,7 @@ public class SharkPoop3 : MonoBehaviour
 				StopCoroutine ("poopeffecrShark");
 			}
 			// The balance is stored as a string and is parsed and rewritten on each payout.
-			temptime = 1 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			temptime = 1 * multiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
 			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
 			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
 
@@ -70,7 +70,7 @@ public class SharkPoop3 : MonoBehaviour
 			}
 			// The second drop pays 10 times the multiplier. With 4x, a balance of "100" becomes
 			// "140".
-			temptime = 10 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			temptime = 10 * multiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
 			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
 			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
 		
@@ -79,10 +79,10 @@ public class SharkPoop3 : MonoBehaviour
 			timer = 0;
 		}
 
-		// While any other tank is shown, ticking stops and the cycle resets. Clearing temp lets
+		// While any other tank is shown, ticking stops and the cycle resets. Clearing scheduled lets
 		// Update restart ticking when bg1Screen returns.
 		if (gm.bg2Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf) {
-			temp = false;
+			scheduled = false;
 			CancelInvoke ("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -162,10 +162,10 @@ public class SharkPoop3 : MonoBehaviour
 
 	void Update ()
 	{
-		// temp ensures ticking is restarted only once per return to the main tank.
-		if (gm.bg1Screen.activeSelf && temp == false) {
+		// scheduled ensures ticking is restarted only once per return to the main tank.
+		if (gm.bg1Screen.activeSelf && scheduled == false) {
 			InvokeRepeating ("pooptime", 1f, 1f);
-			temp = true;
+			scheduled = true;
 		}
 
 	}

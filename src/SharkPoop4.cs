@@ -17,29 +17,29 @@ public class SharkPoop4 : MonoBehaviour
 	public GameObject sharkparent;
 
 	double temptime;
-	bool temp;
+	bool scheduled;
 	void Start ()
 	{
 		gm = (GameManager)FindObjectOfType (typeof(GameManager));
 		// pooptime runs once a second, starting one second after Start.
 		InvokeRepeating ("pooptime", 1f, 1f);
-		temp = true;
+		scheduled = true;
 
 	}
 
 	void pooptime ()
 	{
 		timer++;
-		float specialFoodMultiplier;
+		float multiplier;
 		// Both flags must be 1 for the 4x rate, and "doublepoop" alone gives 2x. "specialfood"
 		// without "doublepoop" pays 1x.
 		if (PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1) {
-			specialFoodMultiplier = 4;
+			multiplier = 4;
 		} else if (PlayerPrefs.GetInt ("doublepoop") == 1) {
 			
-			specialFoodMultiplier = 2;
+			multiplier = 2;
 		} else {
-			specialFoodMultiplier = 1;
+			multiplier = 1;
 		}
 		// Drops happen on ticks 2 and 4 of each five-tick cycle, and tick 5 resets the timer to 0.
 		if (timer >= 2 && timer < 3) {
@@ -51,7 +51,7 @@ public class SharkPoop4 : MonoBehaviour
 				StopCoroutine ("poopeffecrShark");
 			}
 			// With 2x, each drop adds 20, so a full cycle adds 40.
-			temptime = 10 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			temptime = 10 * multiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
 			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
 			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
 
@@ -65,7 +65,7 @@ public class SharkPoop4 : MonoBehaviour
 			} else {
 				StopCoroutine ("poopeffecrShark");
 			}
-			temptime = 10 * specialFoodMultiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
+			temptime = 10 * multiplier + double.Parse (PlayerPrefs.GetString ("gameCoins"));
 			PlayerPrefs.SetString ("gameCoins", temptime.ToString ());
 			gm.gameCoinLabel.text = gm.Calculations (PlayerPrefs.GetString ("gameCoins"));
 		
@@ -73,10 +73,10 @@ public class SharkPoop4 : MonoBehaviour
 			
 			timer = 0;
 		}
-		// While any other tank is shown, ticking stops and the cycle resets. Clearing temp lets
+		// While any other tank is shown, ticking stops and the cycle resets. Clearing scheduled lets
 		// Update restart ticking when bg1Screen returns.
 		if (gm.bg2Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf) {
-			temp = false;
+			scheduled = false;
 			CancelInvoke ("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -160,10 +160,10 @@ public class SharkPoop4 : MonoBehaviour
 
 	void Update ()
 	{
-		// temp ensures ticking is restarted only once per return to the main tank.
-		if (gm.bg1Screen.activeSelf && temp == false) {
+		// scheduled ensures ticking is restarted only once per return to the main tank.
+		if (gm.bg1Screen.activeSelf && scheduled == false) {
 			InvokeRepeating ("pooptime", 1f, 1f);
-			temp = true;
+			scheduled = true;
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class SharkPoop9 : MonoBehaviour {
 
     private double temptime;
 
-    private bool temp = false;
+    private bool scheduled = false;
 
 
 
@@ -35,10 +35,10 @@ public class SharkPoop9 : MonoBehaviour {
     void Start()
     {
         gm = (GameManager)FindObjectOfType(typeof(GameManager));
-        // Starts ticking at once even before Update sees bg2; temp is set so that the first bg2
+        // Starts ticking at once even before Update sees bg2; scheduled is set so that the first bg2
         // frame adds no second repeating call.
         InvokeRepeating("pooptime", 1, 1);
-        temp = true;
+        scheduled = true;
 
     }
 
@@ -48,19 +48,19 @@ public class SharkPoop9 : MonoBehaviour {
     void pooptime () {
 		timer = timer + 1;
 		
-		float muti;
+		float multiplier;
 		// Both boosts give 4x, doublepoop alone 2x, specialfood alone nothing.
 		if ( PlayerPrefs.GetInt ("specialfood") == 1 && PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 4;
+			multiplier = 4;
 		}
 		else if ( PlayerPrefs.GetInt ("doublepoop") == 1 )
 		{
-			muti = 2;
+			multiplier = 2;
 		}
 		else
 		{
-			muti = 1;
+			multiplier = 1;
 		}
 		
 		
@@ -80,7 +80,7 @@ public class SharkPoop9 : MonoBehaviour {
             }
 
             // Tick 2 pays 100 times the multiplier, e.g. with 2x: 100 * 2 + 500 = 700.
-            temptime = 100 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            temptime = 100 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
             PlayerPrefs.SetString("gameCoins", temptime.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
@@ -99,7 +99,7 @@ public class SharkPoop9 : MonoBehaviour {
             }
 
             // Tick 4 pays ten times tick 2, e.g. with 4x: 1000 * 4 = 4000 added.
-            temptime = 1000 * muti + double.Parse(PlayerPrefs.GetString("gameCoins"));
+            temptime = 1000 * multiplier + double.Parse(PlayerPrefs.GetString("gameCoins"));
             PlayerPrefs.SetString("gameCoins", temptime.ToString());
             gm.gameCoinLabel.text = gm.Calculations(PlayerPrefs.GetString("gameCoins"));
         }
@@ -108,11 +108,11 @@ public class SharkPoop9 : MonoBehaviour {
             timer = 0;
         }
 		
-		// Leaving bg2 for any listed screen stops ticking and clears temp so Update restarts it on
+		// Leaving bg2 for any listed screen stops ticking and clears scheduled so Update restarts it on
 		// return.
 		if ( gm.bg1Screen.activeSelf || gm.bg3Screen.activeSelf || gm.bg4Screen.activeSelf || gm.titansScreen.activeSelf || gm.bgAlien1Screen.activeSelf || gm.bgAlien2Screen.activeSelf)
 		{
-			temp = false;
+			scheduled = false;
             CancelInvoke("pooptime");
 			timer = 0;
 			shark.transform.localScale = new Vector3(1, 1, 1);
@@ -210,12 +210,12 @@ public class SharkPoop9 : MonoBehaviour {
 
     void Update()
     {
-        // temp ensures only one repeating call is added per visit to bg2.
-        if (gm.bg2Screen.activeSelf && temp == false)
+        // scheduled ensures only one repeating call is added per visit to bg2.
+        if (gm.bg2Screen.activeSelf && scheduled == false)
         {
 			
             InvokeRepeating("pooptime", 1, 1);
-            temp = true;
+            scheduled = true;
         }
 
     }
