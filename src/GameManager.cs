@@ -111,16 +111,16 @@ public partial class GameManager : MonoBehaviour {
 		// The saved tigers come back into the area of their species, as commonSharkCoin places them.
 		for (int n = 1; n <= 18; n++) {
 			for (int k = 0; k < PlayerPrefs.GetInt ("shark" + n); k++) {
-				GameObject temp1 = Instantiate (sharks [n - 1], transform.position, Quaternion.identity) as GameObject;
-				temp1.transform.parent = n <= 6 ? bg1Screen.transform : n <= 12 ? bg2Screen.transform : bg3Screen.transform;
-				temp1.transform.localScale = new Vector3 (1f, 1f, 1f);
+				GameObject newShark = Instantiate (sharks [n - 1], transform.position, Quaternion.identity) as GameObject;
+				newShark.transform.parent = n <= 6 ? bg1Screen.transform : n <= 12 ? bg2Screen.transform : bg3Screen.transform;
+				newShark.transform.localScale = new Vector3 (1f, 1f, 1f);
 				if (n > 6 || PlayerPrefs.GetInt ("tutorial4") == 1) {
-					temp1.transform.GetChild (0).localPosition = new Vector3 (UnityEngine.Random.Range (-215, 230), UnityEngine.Random.Range (-130, 225), 0);
+					newShark.transform.GetChild (0).localPosition = new Vector3 (UnityEngine.Random.Range (-215, 230), UnityEngine.Random.Range (-130, 225), 0);
 				} else {
-					temp1.transform.GetChild (0).localPosition = new Vector3 (0, 0, 0);
+					newShark.transform.GetChild (0).localPosition = new Vector3 (0, 0, 0);
 				}
-				temp1.name = n.ToString ();
-				temp1.transform.GetChild (0).name = n.ToString ();
+				newShark.name = n.ToString ();
+				newShark.transform.GetChild (0).name = n.ToString ();
 			}
 		}
 		sharkScripts ();
@@ -560,8 +560,8 @@ public partial class GameManager : MonoBehaviour {
 	private void commonShark(int value)
 	{
 
-		double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
-		PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+		double perSecondValue = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+		PlayerPrefs.SetString ("gamePerSecondValue", perSecondValue.ToString ());
 
 		// While Atuna1 is 1, the income label also shows titanBonus as a percentage. Only the
 		// label changes, and the stored value does not include the bonus.
@@ -599,8 +599,8 @@ public partial class GameManager : MonoBehaviour {
 				gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
 
 				//give benifit 
-				double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
-				PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+				double perSecondValue = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+				PlayerPrefs.SetString ("gamePerSecondValue", perSecondValue.ToString ());
 				if (PlayerPrefs.GetInt ("Atuna1") == 1) {
 					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
 				} else {
@@ -608,13 +608,11 @@ public partial class GameManager : MonoBehaviour {
 				}
 
 				//raise new price of shark box
-				double riseShark = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115;
-				double riseSharkValue = riseShark / 100;
+				double riseSharkValue = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115 / 100;
 				PlayerPrefs.SetString ("speciesCoinPrice" + value, riseSharkValue.ToString ());
 				speciesCoinLabel [value].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + value));
 				PlayerPrefs.SetInt("totalpurchased",(PlayerPrefs.GetInt("totalpurchased")+1));
-				int speciesPu = PlayerPrefs.GetInt ("speciesPurchased" + value) + 1;
-				PlayerPrefs.SetInt ("speciesPurchased" + value, speciesPu);
+				PlayerPrefs.SetInt ("speciesPurchased" + value, PlayerPrefs.GetInt ("speciesPurchased" + value) + 1);
 				speciesPurchasedLabel [value].text = "- " + PlayerPrefs.GetInt ("speciesPurchased" + value).ToString () + " purchased";
 
 
@@ -622,20 +620,20 @@ public partial class GameManager : MonoBehaviour {
 				// The instance is created at this manager's position and then parented to the
 				// area's background. Scale is reset to 1 because reparenting can keep a world
 				// scale that differs from the prefab's.
-				GameObject temp1 = Instantiate(sharks[value], transform.position, Quaternion.identity)as GameObject; 
-				temp1.transform.parent = bg1Screen.transform;
-				temp1.transform.localScale = new Vector3(1f,1f,1f);
+				GameObject newShark = Instantiate(sharks[value], transform.position, Quaternion.identity)as GameObject; 
+				newShark.transform.parent = bg1Screen.transform;
+				newShark.transform.localScale = new Vector3(1f,1f,1f);
 				//shark moving in self background
 				if (PlayerPrefs.GetInt ("tutorial4") == 1) {
-					temp1.transform.GetChild (0).localPosition = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
+					newShark.transform.GetChild (0).localPosition = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
 				} else {
-					temp1.transform.GetChild (0).localPosition = new Vector3(0,0,0);
+					newShark.transform.GetChild (0).localPosition = new Vector3(0,0,0);
 				}
 				// Both the object and its first child are named with the one-based species number.
 				// The matching shark<N> counter uses the same one-based number, not the zero-based
 				// price index.
-				temp1.name = (value+1).ToString();
-				temp1.transform.GetChild (0).name = (value+1).ToString ();
+				newShark.name = (value+1).ToString();
+				newShark.transform.GetChild (0).name = (value+1).ToString ();
 				PlayerPrefs.SetInt ("shark" + (value+1), PlayerPrefs.GetInt ("shark" + (value+1)) + 1);
 
 				// The area count rises only after a successful purchase, so the 16 cap counts
@@ -655,32 +653,30 @@ public partial class GameManager : MonoBehaviour {
 				gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
 
 				//give benifit 
-				double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
-				PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+				double perSecondValue = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+				PlayerPrefs.SetString ("gamePerSecondValue", perSecondValue.ToString ());
 				if (PlayerPrefs.GetInt ("Atuna1") == 1) {
 					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
 				} else {
 					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
 				}
 				//raise new price of shark box
-				double riseShark = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115;
-				double riseSharkValue = riseShark / 100;
+				double riseSharkValue = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115 / 100;
 				PlayerPrefs.SetString ("speciesCoinPrice" + value, riseSharkValue.ToString ());
 				speciesCoinLabel [value].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + value));
 				PlayerPrefs.SetInt("totalpurchased",(PlayerPrefs.GetInt("totalpurchased")+1));
-				int speciesPu = PlayerPrefs.GetInt ("speciesPurchased" + value) + 1;
-				PlayerPrefs.SetInt ("speciesPurchased" + value, speciesPu);
+				PlayerPrefs.SetInt ("speciesPurchased" + value, PlayerPrefs.GetInt ("speciesPurchased" + value) + 1);
 				speciesPurchasedLabel[value].text = "- "+PlayerPrefs.GetInt("speciesPurchased"+value).ToString()+" purchased";
 
 
 
-				GameObject temp1 = Instantiate (sharks [value], transform.position, Quaternion.identity)as GameObject; 
-				temp1.transform.parent = bg2Screen.transform;
-				temp1.transform.localScale = new Vector3(1f,1f,1f);
+				GameObject newShark = Instantiate (sharks [value], transform.position, Quaternion.identity)as GameObject; 
+				newShark.transform.parent = bg2Screen.transform;
+				newShark.transform.localScale = new Vector3(1f,1f,1f);
 				//shark moving in self background
-				temp1.transform.GetChild (0).localPosition = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
-				temp1.name = (value+1).ToString();
-				temp1.transform.GetChild (0).name = (value+1).ToString ();
+				newShark.transform.GetChild (0).localPosition = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
+				newShark.name = (value+1).ToString();
+				newShark.transform.GetChild (0).name = (value+1).ToString ();
 				PlayerPrefs.SetInt ("shark" + (value+1), PlayerPrefs.GetInt ("shark" + (value+1)) + 1);
 				PlayerPrefs.SetInt ("boxcount1", (PlayerPrefs.GetInt ("boxcount1")) + 1);
 
@@ -699,32 +695,30 @@ public partial class GameManager : MonoBehaviour {
 				gameCoinLabel.text = Calculations(PlayerPrefs.GetString ("gameCoins"));
 
 				//give benifit 
-				double t1 = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
-				PlayerPrefs.SetString ("gamePerSecondValue", t1.ToString ());
+				double perSecondValue = double.Parse(PlayerPrefs.GetString("gamePerSecondValue")) + double.Parse(PlayerPrefs.GetString("speciesBenifit"+value));
+				PlayerPrefs.SetString ("gamePerSecondValue", perSecondValue.ToString ());
 				if (PlayerPrefs.GetInt ("Atuna1") == 1) {
 					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec + "+PlayerPrefs.GetString("titanBonus")+" %";
 				} else {
 					gamePerSecondLabel.text = Calculations(PlayerPrefs.GetString("gamePerSecondValue"))+" Coins/Sec";
 				}
 				//raise new price of shark box
-				double riseShark = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115;
-				double riseSharkValue = riseShark / 100;
+				double riseSharkValue = double.Parse (PlayerPrefs.GetString ("speciesCoinPrice" + value)) * 115 / 100;
 				PlayerPrefs.SetString ("speciesCoinPrice" + value, riseSharkValue.ToString ());
 				speciesCoinLabel [value].text = Calculations (PlayerPrefs.GetString ("speciesCoinPrice" + value));
 				PlayerPrefs.SetInt("totalpurchased",(PlayerPrefs.GetInt("totalpurchased")+1));
-				int speciesPu = PlayerPrefs.GetInt ("speciesPurchased" + value) + 1;
-				PlayerPrefs.SetInt ("speciesPurchased" + value, speciesPu);
+				PlayerPrefs.SetInt ("speciesPurchased" + value, PlayerPrefs.GetInt ("speciesPurchased" + value) + 1);
 				speciesPurchasedLabel[value].text = "- "+PlayerPrefs.GetInt("speciesPurchased"+value).ToString()+" purchased";
 
 
 
-				GameObject temp1 = Instantiate (sharks [value], transform.position, Quaternion.identity)as GameObject; 
-				temp1.transform.parent = bg3Screen.transform;
-				temp1.transform.localScale = new Vector3(1f,1f,1f);
+				GameObject newShark = Instantiate (sharks [value], transform.position, Quaternion.identity)as GameObject; 
+				newShark.transform.parent = bg3Screen.transform;
+				newShark.transform.localScale = new Vector3(1f,1f,1f);
 				//shark moving in self background
-				temp1.transform.GetChild (0).localPosition  = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
-				temp1.name = (value+1).ToString();
-				temp1.transform.GetChild (0).name = (value+1).ToString ();
+				newShark.transform.GetChild (0).localPosition  = new Vector3(UnityEngine.Random.Range(-215,230),UnityEngine.Random.Range(-130,225),0);
+				newShark.name = (value+1).ToString();
+				newShark.transform.GetChild (0).name = (value+1).ToString ();
 				PlayerPrefs.SetInt ("shark" + (value+1), PlayerPrefs.GetInt ("shark" + (value+1)) + 1);
 				PlayerPrefs.SetInt ("boxcount2", (PlayerPrefs.GetInt ("boxcount2")) + 1);
 
