@@ -3,7 +3,7 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, run as a player runs it.</summary>
+/// <summary>One test for each thing the game offers a player, run as a player runs it.</summary>
 public class JobTests : GameTest
 {
 	[Fact]
